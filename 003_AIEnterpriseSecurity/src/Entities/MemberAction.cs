@@ -1,0 +1,11 @@
+namespace AI.Enterprise.Security.Entities;
+
+/// <summary>
+/// Byte-sized enum; Add is 0, so a default value means Add.
+/// </summary>
+public enum MemberAction : byte
+{
+    Add,
+    Remove,
+    Update
+}
