@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MessagePack;
 
 namespace MELDEMEX.Logging.Contracts
 {
@@ -6,6 +7,8 @@ namespace MELDEMEX.Logging.Contracts
     /// Only the switches and extra fields are shared; host and port are declared by each concrete
     /// class.
     /// </summary>
+    [Union(0, typeof(ElasticSearchSettings))]
+    [Union(1, typeof(SplunkSettings))]
     public interface ITargetSettings
     {
         bool IsEnabled { get; set; }
