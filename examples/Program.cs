@@ -14,9 +14,10 @@ namespace Examples
             {
                 case "logging": LoggingExample.Run(); return 0;
                 case "logger": LoggerExample.Run(); return 0;
+                case "localization": LocalizationExample.Run(); return 0;
                 case "mailing": MailingExample.Run(); return 0;
                 default:
-                    Console.WriteLine("Usage: dotnet run --project examples -- logging|logger|mailing");
+                    Console.WriteLine("Usage: dotnet run --project examples -- localization|logging|logger|mailing");
                     return 1;
             }
         }
