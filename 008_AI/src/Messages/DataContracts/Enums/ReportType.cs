@@ -1,0 +1,8 @@
+namespace Messages.DataContracts.Enums
+{
+    public enum ReportType
+    {
+        None,
+        ManualAnalysis
+    }
+}
