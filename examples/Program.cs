@@ -16,9 +16,10 @@ namespace Examples
                 case "logger": LoggerExample.Run(); return 0;
                 case "localization": LocalizationExample.Run(); return 0;
                 case "mailing": MailingExample.Run(); return 0;
+                case "security": SecurityExample.Run(); return 0;
                 case "scanagent": return await ScanAgentExample.Run(args.Length > 1 ? args[1] : null);
                 default:
-                    Console.WriteLine("Usage: dotnet run --project examples -- localization|logging|logger|mailing|scanagent [settings.json]");
+                    Console.WriteLine("Usage: dotnet run --project examples -- localization|logging|logger|mailing|security|scanagent [settings.json]");
                     return 1;
             }
         }

@@ -17,12 +17,9 @@ namespace AI.Enterprise.Security.Entities
 
         public PermissionType Permissions { get; set; }
 
-        /// <summary>
-        /// The hash includes Id, but Equals does not compare it.
-        /// </summary>
         public override int GetHashCode()
         {
-            return AI.Common.HashCode.Compute(Id, ProjectId, RoleId, (int)Permissions);
+            return AI.Common.HashCode.Compute(ProjectId, RoleId, (int)Permissions);
         }
 
         public override bool Equals(object obj)

@@ -24,6 +24,13 @@ namespace AI.Enterprise.Security.Jwt
         private readonly object _accessTokensLock = new object();
         private readonly object _refreshTokensLock = new object();
 
+        public TokenService(ITokenBuilder tokenBuilder, IMemoryCache memoryCache, ITokenReader tokenReader)
+        {
+            _tokenBuilder = tokenBuilder;
+            _memoryCache = memoryCache;
+            _tokenReader = tokenReader;
+        }
+
         public string Create(Guid subject, AuthScopeType scopeType, IDictionary<string, string> additionalClaims = null)
         {
             if (scopeType == AuthScopeType.AccessTokenScopes)

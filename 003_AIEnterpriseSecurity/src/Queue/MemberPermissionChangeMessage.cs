@@ -1,5 +1,4 @@
 using System;
-using AI.Common.Serialization;
 using AI.Enterprise.Security.Entities;
 using MessagePack;
 using Messages.DataContracts.Queue;
