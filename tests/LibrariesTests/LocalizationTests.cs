@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using AI.Localization;
+using AI.Localization.Contracts;
 using AI.Localization.Providers;
 using AI.Localization.Providers.Exceptions;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -52,6 +55,44 @@ namespace LibrariesTests
             Assert.False(localization.SetCulture(new CultureInfo("de-DE")));
             Assert.Equal(1, raised);
             Assert.Equal("ru-RU", localization.CurrentCulture.Name);
+        }
+
+        [Fact]
+        public void PollingReloadsTheCurrentTable()
+        {
+            var localization = new PollingLocalization(new CountingProvider());
+
+            Assert.Equal("1", localization.GetValue("LOADS"));
+            SpinWait.SpinUntil(() => localization.GetValue("LOADS") != "1", TimeSpan.FromSeconds(5));
+            Assert.NotEqual("1", localization.GetValue("LOADS"));
+        }
+
+        /// <summary>
+        /// Serves an English table whose only entry counts the loads.
+        /// </summary>
+        private sealed class CountingProvider : ILocalizationResourcesProvider<string>
+        {
+            private int _loads;
+
+            public IReadOnlyCollection<CultureInfo> GetAvailableResourceCultures() => new[] { new CultureInfo("en-US") };
+
+            public IReadOnlyDictionary<string, string> GetResources(CultureInfo culture) => throw new NotSupportedException();
+
+            public bool TryGetResources(CultureInfo culture, out IReadOnlyDictionary<string, string> resources)
+            {
+                resources = new Dictionary<string, string> { ["LOADS"] = Interlocked.Increment(ref _loads).ToString() };
+                return culture.TwoLetterISOLanguageName == "en";
+            }
+        }
+
+        private sealed class PollingLocalization : BaseStringTargetedLocalization
+        {
+            public PollingLocalization(ILocalizationResourcesProvider<string> provider)
+                : base(NullLogger.Instance, provider, new CultureInfo("en-US"), 20)
+            {
+            }
+
+            protected override string SetDefaultValue(string key) => key;
         }
 
         [Fact]

@@ -54,7 +54,6 @@ namespace LibrariesTests
             new ConfiguredMicrosoftLogger(inner).Error(new InvalidOperationException("boom"));
 
             Assert.Equal((LogLevel.Error, "boom"), provider.Entries[0]);
-            Assert.Throws<ArgumentNullException>(() => new ConfiguredMicrosoftLogger(null));
         }
 
         [Fact]

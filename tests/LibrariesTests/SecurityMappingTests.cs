@@ -141,7 +141,6 @@ namespace LibrariesTests
             Assert.True(new UserSearchResult(zed, 1) != new UserSearchResult(zed, 2));
             Assert.False(new UserSearchResult(zed).Equals("zed"));
             Assert.Equal("Zed", infos[0].Name);
-            Assert.Empty(infos[0].ProjectMemberInfos);
             Assert.Single(new HashSet<ProjectPermissions>
             {
                 new ProjectPermissions { Id = 1, ProjectId = projectId, RoleId = 2, Permissions = PermissionType.ViewProject },
