@@ -28,11 +28,11 @@ namespace Aladdin.HASP
 
         public static HaspFeature ProgNumDefault => new HaspFeature();
 
-        public FeatureOptions Options { get; private set; }
-
+        /// <summary>
+        /// The options narrow where a login looks for a key; a refused login does not look.
+        /// </summary>
         public void SetOptions(FeatureOptions add, FeatureOptions remove)
         {
-            Options = (Options | add) & ~remove;
         }
     }
 

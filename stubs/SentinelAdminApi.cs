@@ -15,7 +15,7 @@ namespace SafeNet.Sentinel
 
     public class AdminApi
     {
-        public const string ReplyFileVariable = "SENTINEL_LM_REPLY";
+        private const string ReplyFileVariable = "SENTINEL_LM_REPLY";
 
         private readonly string _host;
         private readonly int _port;

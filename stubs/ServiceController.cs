@@ -14,7 +14,7 @@ namespace System.ServiceProcess
 
     public class ServiceController : IDisposable
     {
-        public const string StatusVariable = "SENTINEL_SERVICE_STATUS";
+        private const string StatusVariable = "SENTINEL_SERVICE_STATUS";
 
         private readonly string _name;
 

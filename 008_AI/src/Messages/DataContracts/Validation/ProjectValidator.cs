@@ -10,7 +10,7 @@ namespace Messages.DataContracts.Validation
 
     public static class ProjectValidator
     {
-        public const int MaxNameLength = 255;
+        private const int MaxNameLength = 255;
 
         /// <summary>
         /// A name must not be empty, must have no leading or trailing spaces and may hold up to 255
