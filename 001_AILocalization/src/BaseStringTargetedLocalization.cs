@@ -43,7 +43,7 @@ namespace AI.Localization
                 CurrentCulture = DefaultCulture;
             }
 
-            _updateTimer = new Timer(_ => Reload(), null, updatePollingPeriod, updatePollingPeriod);
+            _updateTimer = new Timer(_ => TrySwitchTo(CurrentCulture), null, updatePollingPeriod, updatePollingPeriod);
         }
 
         protected abstract string SetDefaultValue(string key);
@@ -107,14 +107,6 @@ namespace AI.Localization
 
             resources = null;
             return false;
-        }
-
-        private void Reload()
-        {
-            if (TryLoad(CurrentCulture, out IReadOnlyDictionary<string, string> resources))
-            {
-                _resources = resources;
-            }
         }
     }
 }
