@@ -12,8 +12,8 @@ namespace MELDEMEX.Logging.Contracts
     {
         public ElasticSearchSettings()
         {
-            // Created here so callers can add fields without a null check; the property has no
-            // setter.
+            // Created here so callers can add fields without a null check; unpacking sets the
+            // dictionary.
             ExtraFields = new Dictionary<string, string>();
         }
 
@@ -30,6 +30,6 @@ namespace MELDEMEX.Logging.Contracts
         public bool IsStructured { get; set; }
 
         [Key(nameof(ExtraFields))]
-        public IDictionary<string, string> ExtraFields { get; }
+        public IDictionary<string, string> ExtraFields { get; set; }
     }
 }

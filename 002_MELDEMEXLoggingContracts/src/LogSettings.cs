@@ -8,7 +8,7 @@ namespace MELDEMEX.Logging.Contracts
     {
         public LogSettings()
         {
-            // Always starts empty and has no setter, so callers add targets rather than assign a
+            // Always starts empty, so callers add targets without a null check; unpacking sets the
             // list.
             Targets = new List<ITargetSettings>();
         }
@@ -21,6 +21,6 @@ namespace MELDEMEX.Logging.Contracts
         /// entry is.
         /// </summary>
         [Key(nameof(Targets))]
-        public ICollection<ITargetSettings> Targets { get; }
+        public ICollection<ITargetSettings> Targets { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace MELDEMEX.Logging.Contracts
     {
         public SplunkSettings()
         {
-            // Never null after construction, because the property has no setter to replace it.
+            // Never null after construction; only unpacking replaces it, through the setter.
             ExtraFields = new Dictionary<string, string>();
         }
 
@@ -29,6 +29,6 @@ namespace MELDEMEX.Logging.Contracts
         public bool IsStructured { get; set; }
 
         [Key(nameof(ExtraFields))]
-        public IDictionary<string, string> ExtraFields { get; }
+        public IDictionary<string, string> ExtraFields { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using MELDEMEX.Logging.Contracts;
 using MessagePack;
 using Newtonsoft.Json.Linq;
@@ -18,7 +19,8 @@ namespace LibrariesTests
             settings.Targets.Add(elastic);
             settings.Targets.Add(splunk);
 
-            var json = JObject.Parse(MessagePackSerializer.ConvertToJson(MessagePackSerializer.Serialize(settings)));
+            byte[] packed = MessagePackSerializer.Serialize(settings);
+            var json = JObject.Parse(MessagePackSerializer.ConvertToJson(packed));
 
             Assert.Equal((int)LogLevel.Warn, (int)json["Level"]);
             var targets = (JArray)json["Targets"];
@@ -32,6 +34,10 @@ namespace LibrariesTests
             Assert.Equal(8088, (int)targets[1][1]["Port"]);
             Assert.True((bool)targets[1][1]["IsStructured"]);
             Assert.Equal("test", (string)targets[1][1]["ExtraFields"]["env"]);
+
+            var back = MessagePackSerializer.Deserialize<LogSettings>(packed).Targets.ToArray();
+            Assert.Equal("scanner", Assert.IsType<ElasticSearchSettings>(back[0]).ExtraFields["app"]);
+            Assert.Equal("test", Assert.IsType<SplunkSettings>(back[1]).ExtraFields["env"]);
         }
     }
 }
