@@ -89,10 +89,14 @@ namespace LibrariesTests
 
             BroadcastMessage refreshBack = JsonConvert.DeserializeObject<TokenRefreshMessage>(JsonConvert.SerializeObject(refresh));
             var blockedBack = System.Text.Json.JsonSerializer.Deserialize<UserBlockedMessage>(System.Text.Json.JsonSerializer.Serialize(blocked));
+            var members = new MembersPermissionChangeMessage(Guid.NewGuid(),
+                new[] { new UserPermissionAction(Guid.NewGuid(), PermissionAction.Remove) }, PermissionType.ManageScan);
+            var membersBack = JsonConvert.DeserializeObject<MembersPermissionChangeMessage>(JsonConvert.SerializeObject(members));
 
             Assert.Equal(refresh.Id, refreshBack.Id);
             Assert.Equal("token", ((TokenRefreshMessage)refreshBack).Token);
             Assert.Equal((blocked.Id, blocked.UserId), (blockedBack.Id, blockedBack.UserId));
+            Assert.Equal(members.UserActions[0].UserId, Assert.Single(membersBack.UserActions).UserId);
         }
     }
 }

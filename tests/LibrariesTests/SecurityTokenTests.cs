@@ -18,10 +18,16 @@ namespace LibrariesTests
 {
     public class SecurityTokenTests
     {
+        private sealed class CacheClock : Microsoft.Extensions.Internal.ISystemClock
+        {
+            public DateTimeOffset UtcNow { get; set; } = DateTimeOffset.UtcNow;
+        }
+
         private const string Secret = "a-test-secret-that-is-long-enough-for-hs256";
         private static readonly Guid Subject = Guid.NewGuid();
 
         private readonly TokenReader _reader = new TokenReader();
+        private readonly CacheClock _clock = new CacheClock();
         private readonly TokenService _service;
 
         public SecurityTokenTests()
@@ -34,7 +40,7 @@ namespace LibrariesTests
                 ["AccessTokenScopes"] = TimeSpan.FromDays(1),
             };
             _service = new TokenService(new JwtTokenBuilder(Secret, "issuer", "audience", lifetimes),
-                new MemoryCache(new MemoryCacheOptions()), _reader);
+                new MemoryCache(new MemoryCacheOptions { Clock = _clock }), _reader);
         }
 
         [Fact]
@@ -88,6 +94,10 @@ namespace LibrariesTests
             _service.RevokeBySubjects(new[] { Subject });
             Assert.False(_service.ValidateTokenSilent(second));
             Assert.True(_service.ValidateTokenSilent(other));
+
+            // A revoked token stays revoked after the cache has run for a day.
+            _clock.UtcNow += TimeSpan.FromDays(1) + TimeSpan.FromSeconds(1);
+            Assert.False(_service.ValidateTokenSilent(first));
         }
 
         [Fact]

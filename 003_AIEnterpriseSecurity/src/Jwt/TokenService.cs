@@ -23,6 +23,7 @@ namespace AI.Enterprise.Security.Jwt
 
         private readonly object _accessTokensLock = new object();
         private readonly object _refreshTokensLock = new object();
+        private readonly object _revokedTokensLock = new object();
 
         public TokenService(ITokenBuilder tokenBuilder, IMemoryCache memoryCache, ITokenReader tokenReader)
         {
@@ -43,18 +44,18 @@ namespace AI.Enterprise.Security.Jwt
                 .GetToken(subject, claims, scopeType);
 
             string key = GetAccessTokenCacheKey(subject);
-            bool exists = _memoryCache.TryGetValue(key, out HashSet<string> accessTokens);
-
-            if (!exists)
-            {
-                _memoryCache.CreateEntry(key);
-                accessTokens = new HashSet<string>();
-
-                _memoryCache.Set(key, accessTokens, TimeSpan.FromDays(CacheExpiredDays));
-            }
-
             lock (_accessTokensLock)
             {
+                bool exists = _memoryCache.TryGetValue(key, out HashSet<string> accessTokens);
+
+                if (!exists)
+                {
+                    _memoryCache.CreateEntry(key);
+                    accessTokens = new HashSet<string>();
+
+                    _memoryCache.Set(key, accessTokens, TimeSpan.FromDays(CacheExpiredDays));
+                }
+
                 accessTokens.Add(token);
             }
 
@@ -90,7 +91,7 @@ namespace AI.Enterprise.Security.Jwt
                 {
                     _memoryCache.CreateEntry(key);
                     refreshTokens = new Dictionary<string, string>();
-                    _memoryCache.Set(key, refreshTokens, TimeSpan.FromDays(CacheExpiredDays));
+                    _memoryCache.Set(key, refreshTokens, new MemoryCacheEntryOptions { SlidingExpiration = TimeSpan.FromDays(CacheExpiredDays) });
                 }
 
                 refreshTokens.TryAdd(token, accessToken);
@@ -119,9 +120,12 @@ namespace AI.Enterprise.Security.Jwt
 
             if (revokedTokens != null)
             {
-                if (revokedTokens.Contains(token))
+                lock (_revokedTokensLock)
                 {
-                    throw new UnauthorizedAccessException("Token was revoked");
+                    if (revokedTokens.Contains(token))
+                    {
+                        throw new UnauthorizedAccessException("Token was revoked");
+                    }
                 }
             }
 
@@ -205,7 +209,10 @@ namespace AI.Enterprise.Security.Jwt
         {
             Guid subject = _tokenReader.GetSubject(token);
             HashSet<string> revokedTokens = GetOrCreateRevokedTokens();
-            revokedTokens.Add(token);
+            lock (_revokedTokensLock)
+            {
+                revokedTokens.Add(token);
+            }
 
             if (removeRefreshTokens)
             {
@@ -215,19 +222,24 @@ namespace AI.Enterprise.Security.Jwt
 
         private HashSet<string> GetOrCreateRevokedTokens()
         {
-            bool exists = _memoryCache.TryGetValue(RevokedCacheEntryName, out HashSet<string> revokedTokens);
-
-            if (exists)
+            lock (_revokedTokensLock)
             {
+                bool exists = _memoryCache.TryGetValue(RevokedCacheEntryName, out HashSet<string> revokedTokens);
+
+                if (exists)
+                {
+                    // Each revoked token is kept until it expires, rather than the whole list for a day.
+                    revokedTokens.RemoveWhere(revoked => _tokenReader.GetExpirationDate(revoked) <= DateTime.UtcNow);
+                    return revokedTokens;
+                }
+
+                _memoryCache.CreateEntry(RevokedCacheEntryName);
+                revokedTokens = new HashSet<string>();
+
+                _memoryCache.Set(RevokedCacheEntryName, revokedTokens);
+
                 return revokedTokens;
             }
-
-            _memoryCache.CreateEntry(RevokedCacheEntryName);
-            revokedTokens = new HashSet<string>();
-
-            _memoryCache.Set(RevokedCacheEntryName, revokedTokens, TimeSpan.FromDays(CacheExpiredDays));
-
-            return revokedTokens;
         }
 
         private string RefreshInternal(string token, Guid subject, string refreshToken)
@@ -263,7 +275,10 @@ namespace AI.Enterprise.Security.Jwt
                     {
                         foreach (string accessToken in accessTokens.ToArray())
                         {
-                            revokedTokens.Add(accessToken);
+                            lock (_revokedTokensLock)
+                            {
+                                revokedTokens.Add(accessToken);
+                            }
                             accessTokens.Remove(accessToken);
 
                             RemoveRefreshTokens(subject, accessToken);

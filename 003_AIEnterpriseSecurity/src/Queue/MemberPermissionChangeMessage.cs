@@ -25,14 +25,14 @@ namespace AI.Enterprise.Security.Queue
 
         [JsonConstructor]
         [SerializationConstructor]
-        public MembersPermissionChangeMessage(Guid id, Guid projectId, UserPermissionAction[] userAction, PermissionType permissionType) : base(id)
+        public MembersPermissionChangeMessage(Guid id, Guid projectId, UserPermissionAction[] userActions, PermissionType permissionType) : base(id)
         {
             this.ProjectId      = projectId;
-            this.UserActions    = userAction;
+            this.UserActions    = userActions;
             this.PermissionType = permissionType;
         }
 
-        public MembersPermissionChangeMessage(Guid projectId, UserPermissionAction[] userAction, PermissionType permissionType) : this(Guid.NewGuid(), projectId, userAction, permissionType)
+        public MembersPermissionChangeMessage(Guid projectId, UserPermissionAction[] userActions, PermissionType permissionType) : this(Guid.NewGuid(), projectId, userActions, permissionType)
         {
         }
     }
