@@ -19,7 +19,7 @@ namespace Logger.Common
         public ConfiguredMicrosoftLogger(Microsoft.Extensions.Logging.ILogger logger, string userActionPrefix=null)
         {
             // A null inner logger fails here, so every later call can use it without checks.
-            _logger = logger ?? throw new ArgumentNullException("logger");
+            _logger = logger ?? throw new ArgumentNullException(nameof(logger));
             _properties = new Dictionary<string, object>();
             _userActionPrefix = userActionPrefix;
         }
@@ -136,15 +136,15 @@ namespace Logger.Common
         /// changes on either side stay separate. The copy has no user-action prefix, which makes
         /// its UserAction a no-op. The name argument is not used.
         /// </summary>
-        public ILogger Clone(string clonnedLoggerName)
+        public ILogger Clone(string clonedLoggerName)
         {
-            var ret = new ConfiguredMicrosoftLogger(_logger, null);
+            var clone = new ConfiguredMicrosoftLogger(_logger, null);
             foreach (var pair in _properties)
             {
-                ret.Properties[pair.Key] = pair.Value;
+                clone.Properties[pair.Key] = pair.Value;
             }
 
-            return ret;
+            return clone;
         }
 
 

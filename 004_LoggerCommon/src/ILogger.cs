@@ -42,7 +42,7 @@ namespace Logger.Common
         /// <summary>
         /// The returned logger copies Properties but not the user-action prefix.
         /// </summary>
-        ILogger Clone(string clonnedLoggerName);
+        ILogger Clone(string clonedLoggerName);
 
         bool IsExtensivelyLog { get; }
     }
