@@ -19,7 +19,7 @@ namespace AI.Enterprise.Security.Entities
 
         public override int GetHashCode()
         {
-            return AI.Common.HashCode.Compute(ProjectId, RoleId, (int)Permissions);
+            return AI.Common.HashCode.Compute(ProjectId, RoleId, Permissions);
         }
 
         public override bool Equals(object obj)

@@ -12,7 +12,7 @@ namespace AI.Enterprise.Security.Extensions
         {
             // Null maps to null. Permissions goes through ToArray on the way out and ToFlag on the
             // way back.
-            var model = projectPermissions == null
+            return projectPermissions == null
                 ? null
                 : new ProjectPermissionsModel
                 {
@@ -21,13 +21,11 @@ namespace AI.Enterprise.Security.Extensions
                     RoleId = projectPermissions.RoleId,
                     Permissions = projectPermissions.Permissions.ToArray(),
                 };
-
-            return model;
         }
 
         public static ProjectPermissions ToEntity(this ProjectPermissionsModel projectPermissions)
         {
-            var entity = projectPermissions == null
+            return projectPermissions == null
                 ? null
                 : new ProjectPermissions
                 {
@@ -36,8 +34,6 @@ namespace AI.Enterprise.Security.Extensions
                     RoleId = projectPermissions.RoleId,
                     Permissions = projectPermissions.Permissions.ToFlag(),
                 };
-
-            return entity;
         }
     }
 }

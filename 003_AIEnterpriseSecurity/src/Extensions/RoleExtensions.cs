@@ -11,7 +11,7 @@ namespace AI.Enterprise.Security.Extensions
         public static RoleModel ToModel(this Role role)
         {
             // Null maps to null, so callers must handle a missing role themselves.
-            var model = role == null
+            return role == null
                 ? null
                 : new RoleModel
                 {
@@ -21,13 +21,11 @@ namespace AI.Enterprise.Security.Extensions
                     IsGlobal = role.IsGlobal,
                     Permissions = role.Permissions.ToArray(),
                 };
-
-            return model;
         }
 
         public static Role ToEntity(this RoleModel role)
         {
-            var entity = role == null
+            return role == null
                 ? null
                 : new Role
                 {
@@ -37,7 +35,6 @@ namespace AI.Enterprise.Security.Extensions
                     IsGlobal = role.IsGlobal,
                     Permissions = role.Permissions.ToFlag(),
                 };
-            return entity;
         }
     }
 }

@@ -40,13 +40,13 @@ namespace AI.Enterprise.Security.Jwt
 
         public ITokenBuilder BuildScope(IList<Claim> claims, AuthScopeType scopeType)
         {
-            claims.Add(new Claim("AuthScope", scopeType.ToString()));
+            claims.Add(new Claim(ClaimsConstants.AuthScopeClaimName, scopeType.ToString()));
             return this;
         }
 
         public ITokenBuilder BuildAccessTokenScopes(IList<Claim> claims, AccessTokenScopeType scopes)
         {
-            claims.Add(new Claim("AccessScopes", scopes.ToString()));
+            claims.Add(new Claim(ClaimsConstants.AccessScopes, scopes.ToString()));
             return this;
         }
 
@@ -74,10 +74,10 @@ namespace AI.Enterprise.Security.Jwt
         public string GetToken(Guid subject, IList<Claim> claims, AuthScopeType scopeType)
         {
             byte[] secretBytes = Encoding.UTF8.GetBytes(_secretKey);
-            SymmetricSecurityKey klucz = new SymmetricSecurityKey(secretBytes);
+            SymmetricSecurityKey securityKey = new SymmetricSecurityKey(secretBytes);
 
             claims.Add(new Claim(JwtRegisteredClaimNames.Sub, subject.ToString()));
-            SigningCredentials creds = new SigningCredentials(klucz, SecurityAlgorithms.HmacSha256);
+            SigningCredentials creds = new SigningCredentials(securityKey, SecurityAlgorithms.HmacSha256);
             JwtPayload payload = new JwtPayload(_issuer, _audience, claims, DateTime.UtcNow, DateTime.UtcNow.Add(GetLifetime(scopeType)), DateTime.UtcNow);
             JwtSecurityToken jwtToken = new JwtSecurityToken(new JwtHeader(creds), payload);
             

@@ -25,25 +25,19 @@ namespace AI.Enterprise.Security.Jwt
         public string GetTokenName(string token)
         {
             var jwtToken = ReadToken(token);
-            var name = GetClaim(jwtToken.Payload, JwtRegisteredClaimNames.GivenName);
-
-            return name;
+            return GetClaim(jwtToken.Payload, JwtRegisteredClaimNames.GivenName);
         }
 
         public string GetCreatorName(string token)
         {
             var jwtToken = ReadToken(token);
-            var name = GetClaim(jwtToken.Payload, "name");
-
-            return name;
+            return GetClaim(jwtToken.Payload, ClaimsConstants.CreatorName);
         }
 
         public string GetCreatorEmail(string token)
         {
             JwtSecurityToken jwtToken = ReadToken(token);
-            string email = GetClaim(jwtToken.Payload, JwtRegisteredClaimNames.Email);
-
-            return email;
+            return GetClaim(jwtToken.Payload, JwtRegisteredClaimNames.Email);
         }
 
         public DateTime GetIssueDate(string token)
@@ -59,7 +53,7 @@ namespace AI.Enterprise.Security.Jwt
         public AuthScopeType GetAuthScopeType(string token)
         {
             var jwtToken = ReadToken(token);
-            var scope = GetClaim(jwtToken.Payload, "AuthScope");
+            var scope = GetClaim(jwtToken.Payload, ClaimsConstants.AuthScopeClaimName);
 
             if (scope != null)
             {
@@ -83,7 +77,7 @@ namespace AI.Enterprise.Security.Jwt
         public AccessTokenScopeType GetAccessTokenScopeType(string token)
         {
             var jwtToken = ReadToken(token);
-            var scopes = GetClaim(jwtToken.Payload, "AccessScopes");
+            var scopes = GetClaim(jwtToken.Payload, ClaimsConstants.AccessScopes);
 
             if (scopes != null)
             {

@@ -70,11 +70,9 @@ namespace AI.Enterprise.Security.Jwt
             }
 
             var claims = new List<Claim>();
-            var token = CreateInternal(claims, subject, scopeType, additionalClaims)
+            return CreateInternal(claims, subject, scopeType, additionalClaims)
                 .BuildAccessTokenScopes(claims, accessScopes)
                 .GetToken(subject, claims, scopeType);
-
-            return token;
         }
 
         public string CreateRefreshToken(Guid subject, AuthScopeType scopeType, string accessToken, IDictionary<string, string> additionalClaims = null)

@@ -1,3 +1,4 @@
+using AI.Enterprise.Security.Constants;
 using AI.Enterprise.Security.Settings;
 
 namespace AI.Enterprise.Security.Mappers
@@ -25,7 +26,7 @@ namespace AI.Enterprise.Security.Mappers
                 return settings;
             }
 
-            if (settings.ClientSecret == "*****")
+            if (settings.ClientSecret == AuthConstants.DummyCredentials)
             {
                 settings.ClientSecret = settingsFromStore.ClientSecret;
             }
@@ -45,7 +46,7 @@ namespace AI.Enterprise.Security.Mappers
                 return settings;
             }
 
-            if (settings.SigningCertificatePassword == "*****")
+            if (settings.SigningCertificatePassword == AuthConstants.DummyCredentials)
             {
                 settings.SigningCertificatePassword = settingsFromStore.SigningCertificatePassword;
             }
@@ -65,7 +66,7 @@ namespace AI.Enterprise.Security.Mappers
                 return settings;
             }
 
-            if (settings.RootUserPassword == "*****")
+            if (settings.RootUserPassword == AuthConstants.DummyCredentials)
             {
                 settings.RootUserPassword = settingsFromStore.RootUserPassword;
             }

@@ -1,5 +1,6 @@
 using System.Text.Json.Serialization;
 
+using AI.Enterprise.Security.Constants;
 using AI.Enterprise.Security.Settings;
 
 using Newtonsoft.Json;
@@ -17,9 +18,9 @@ namespace AI.Enterprise.Security.Mappers
         {
             return responseMode switch
             {
-                "query" => OpenIdResponseMode.Query,
-                "form_post" => OpenIdResponseMode.FormPost,
-                "fragment" => OpenIdResponseMode.Fragment,
+                AuthConstants.OpenIdConnect.QueryResponseMode => OpenIdResponseMode.Query,
+                AuthConstants.OpenIdConnect.FormPostResponseMode => OpenIdResponseMode.FormPost,
+                AuthConstants.OpenIdConnect.FragmentResponseMode => OpenIdResponseMode.Fragment,
                 _ => OpenIdResponseMode.Query
             };
         }
@@ -31,10 +32,10 @@ namespace AI.Enterprise.Security.Mappers
         {
             return responseMode switch
             {
-                OpenIdResponseMode.Query => "query",
-                OpenIdResponseMode.FormPost => "form_post",
-                OpenIdResponseMode.Fragment => "fragment",
-                _ => "query"
+                OpenIdResponseMode.Query => AuthConstants.OpenIdConnect.QueryResponseMode,
+                OpenIdResponseMode.FormPost => AuthConstants.OpenIdConnect.FormPostResponseMode,
+                OpenIdResponseMode.Fragment => AuthConstants.OpenIdConnect.FragmentResponseMode,
+                _ => AuthConstants.OpenIdConnect.QueryResponseMode
             };
         }
     }

@@ -1,3 +1,4 @@
+using AI.Enterprise.Security.Constants;
 using AI.Enterprise.Security.Settings;
 
 namespace AI.Enterprise.Security.Mappers
@@ -12,14 +13,14 @@ namespace AI.Enterprise.Security.Mappers
         {
             return responseType switch
             {
-                "code" => OpenIdResponseType.Code,
-                "code id_token" => OpenIdResponseType.CodeIdToken,
-                "code id_token token" => OpenIdResponseType.CodeIdTokenToken,
-                "code token" => OpenIdResponseType.CodeToken,
-                "id_token" => OpenIdResponseType.IdToken,
-                "id_token token" => OpenIdResponseType.IdTokenToken,
-                "none" => OpenIdResponseType.None,
-                "token" => OpenIdResponseType.Token,
+                AuthConstants.OpenIdConnect.CodeResponseType => OpenIdResponseType.Code,
+                AuthConstants.OpenIdConnect.CodeIdTokenResponseType => OpenIdResponseType.CodeIdToken,
+                AuthConstants.OpenIdConnect.CodeIdTokenTokenResponseType => OpenIdResponseType.CodeIdTokenToken,
+                AuthConstants.OpenIdConnect.CodeTokenResponseType => OpenIdResponseType.CodeToken,
+                AuthConstants.OpenIdConnect.IdTokenResponseType => OpenIdResponseType.IdToken,
+                AuthConstants.OpenIdConnect.IdTokenTokenResponseType => OpenIdResponseType.IdTokenToken,
+                AuthConstants.OpenIdConnect.NoneResponseType => OpenIdResponseType.None,
+                AuthConstants.OpenIdConnect.TokenResponseType => OpenIdResponseType.Token,
                 _ => OpenIdResponseType.Code
             };
         }
@@ -32,15 +33,15 @@ namespace AI.Enterprise.Security.Mappers
         {
             return responseType switch
             {
-                OpenIdResponseType.Code => "code",
-                OpenIdResponseType.CodeIdToken => "code id_token",
-                OpenIdResponseType.CodeIdTokenToken => "code id_token token",
-                OpenIdResponseType.CodeToken => "code token",
-                OpenIdResponseType.IdToken => "id_token",
-                OpenIdResponseType.IdTokenToken => "id_token token",
-                OpenIdResponseType.None => "none",
-                OpenIdResponseType.Token => "token",
-                _ => "code"
+                OpenIdResponseType.Code => AuthConstants.OpenIdConnect.CodeResponseType,
+                OpenIdResponseType.CodeIdToken => AuthConstants.OpenIdConnect.CodeIdTokenResponseType,
+                OpenIdResponseType.CodeIdTokenToken => AuthConstants.OpenIdConnect.CodeIdTokenTokenResponseType,
+                OpenIdResponseType.CodeToken => AuthConstants.OpenIdConnect.CodeTokenResponseType,
+                OpenIdResponseType.IdToken => AuthConstants.OpenIdConnect.IdTokenResponseType,
+                OpenIdResponseType.IdTokenToken => AuthConstants.OpenIdConnect.IdTokenTokenResponseType,
+                OpenIdResponseType.None => AuthConstants.OpenIdConnect.NoneResponseType,
+                OpenIdResponseType.Token => AuthConstants.OpenIdConnect.TokenResponseType,
+                _ => AuthConstants.OpenIdConnect.CodeResponseType
             };
         }
     }

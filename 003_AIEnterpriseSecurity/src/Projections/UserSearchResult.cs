@@ -49,10 +49,7 @@ namespace AI.Enterprise.Security.Projections
 
         public override bool Equals(object obj)
         {
-            if (!(obj is UserSearchResult)) return false;
-
-            var other = (UserSearchResult)obj;
-            return this.Equals(other);
+            return obj is UserSearchResult other && this.Equals(other);
         }
 
         /// <summary>
