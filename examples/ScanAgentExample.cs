@@ -39,7 +39,7 @@ namespace Examples
 
         public override Task<IFlowProcessor> CreateAsync() => Task.FromResult<IFlowProcessor>(Flow);
 
-        public override Task<IFlowProcessor> CreateAsync(string scanTarget, string politicsPath, string reportsFolder = null,
+        public override Task<IFlowProcessor> CreateAsync(string scanTarget, string policyPath, string reportsFolder = null,
             string reports = null, bool saveReportsOnServer = false) => CreateAsync();
 
         public override void LogError(Exception ex) => Console.WriteLine(ex);

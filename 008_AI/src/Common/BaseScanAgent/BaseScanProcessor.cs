@@ -26,7 +26,7 @@ namespace AI.Common.BaseScanAgent
         protected ReportTemplate SelectedReportTemplate = null;
 
         public abstract Task<IFlowProcessor> CreateAsync();
-        public abstract Task<IFlowProcessor> CreateAsync(string scanTarget, string politicsPath, string reportsFolder = null, string reports = null, bool saveReportsOnServer = false);
+        public abstract Task<IFlowProcessor> CreateAsync(string scanTarget, string policyPath, string reportsFolder = null, string reports = null, bool saveReportsOnServer = false);
 
         public abstract void LogError(Exception ex);
 
@@ -41,11 +41,11 @@ namespace AI.Common.BaseScanAgent
             _localization = localization;
         }
 
-        public async Task<int> RunAsync(string scanTarget, string politicsPath, string projectName, string reportsFolder, string reports, bool saveReportsOnServer, bool createProjectIfNotExist)
+        public async Task<int> RunAsync(string scanTarget, string policyPath, string projectName, string reportsFolder, string reports, bool saveReportsOnServer, bool createProjectIfNotExist)
         {
              // The factory runs on a thread-pool thread, so any synchronous work inside
              // CreateAsync does not block the caller's context.
-             IFlowProcessor processor = await Task.Run(() => CreateAsync(scanTarget, politicsPath, reportsFolder, reports, saveReportsOnServer)).ConfigureAwait(false);
+             IFlowProcessor processor = await Task.Run(() => CreateAsync(scanTarget, policyPath, reportsFolder, reports, saveReportsOnServer)).ConfigureAwait(false);
            
             return  await processor.RunByProjectName(projectName, createProjectIfNotExist).ConfigureAwait(false);
         }
@@ -87,20 +87,20 @@ namespace AI.Common.BaseScanAgent
             return true;
         }
 
-        public async Task<int> RunByExistsScanResultAsync(string scanTarget, string politicsPath, Guid projectId, Guid scanResultId, string reportsFolder, string reports, bool saveReportsOnServer)
+        public async Task<int> RunByExistsScanResultAsync(string scanTarget, string policyPath, Guid projectId, Guid scanResultId, string reportsFolder, string reports, bool saveReportsOnServer)
         {
-            IFlowProcessor processor = await Task.Run(() => CreateAsync(scanTarget, politicsPath, reportsFolder, reports, saveReportsOnServer)).ConfigureAwait(false);
+            IFlowProcessor processor = await Task.Run(() => CreateAsync(scanTarget, policyPath, reportsFolder, reports, saveReportsOnServer)).ConfigureAwait(false);
             
             return  await processor.RunByScanResult(projectId, scanResultId).ConfigureAwait(false);
         }
 
-        public async Task<int> RunWithSettingsFileAsync(string scanTarget, string politicsPath, string projectSettingsPath, string reportsFolder, string reports, bool saveReportsOnServer)
+        public async Task<int> RunWithSettingsFileAsync(string scanTarget, string policyPath, string projectSettingsPath, string reportsFolder, string reports, bool saveReportsOnServer)
         {
             // 1000 is a sentinel meaning "no outcome yet". Each stage runs only while it is still
             // unchanged.
             int exitCode = 1000;
 
-            IFlowProcessor processor = await Task.Run(() => CreateAsync(scanTarget, politicsPath, reportsFolder, reports, saveReportsOnServer)).ConfigureAwait(false);
+            IFlowProcessor processor = await Task.Run(() => CreateAsync(scanTarget, policyPath, reportsFolder, reports, saveReportsOnServer)).ConfigureAwait(false);
 
             ProjectSettingsFile settings = null;
             try
@@ -295,8 +295,8 @@ namespace AI.Common.BaseScanAgent
 
             if (errors.Any())
             {
-                string s = errors.Count > 1 ? "s" : "";
-                Console.WriteLine("Error" + s + " occurred when parsing the settings file:");
+                string pluralSuffix = errors.Count > 1 ? "s" : "";
+                Console.WriteLine("Error" + pluralSuffix + " occurred when parsing the settings file:");
                     
                 foreach(var error in errors)
                 {
@@ -387,9 +387,9 @@ namespace AI.Common.BaseScanAgent
                 // masked flag is set and it suits the main language. x & (x - 1) == 0 holds only
                 // for a single bit, so Web together with PathMapping fails. For example, Web alone
                 // with PHP passes, and Web plus CheckmarxWebAgent fails.
-                mainLangIsValid = maskedType == ScanAppType.None && ((uint) settings.ScanAppType & ~(uint) maskedType) != 0 ||
+                mainLangIsValid = maskedType == ScanAppType.None && (settings.ScanAppType & ~maskedType) != ScanAppType.None ||
                                   maskedType != ScanAppType.None &&
-                                  ((uint) maskedType & ((uint) maskedType - 1)) == 0 &&
+                                  (maskedType & (maskedType - 1)) == ScanAppType.None &&
                                   MainLangCorrectlyMapped(mainLang, settings.ScanAppType);
             }
 
