@@ -134,7 +134,6 @@ namespace HASP4DetectionUtility
                 AdminApiResponse licenseManagerDetails = GetLicenseManagerDetails(scope, format);
                 if (licenseManagerDetails.IsSuccess == false || string.IsNullOrWhiteSpace(licenseManagerDetails.Data))
                 {
-                    string error = "GetLicenseManagerDetails Error: " + licenseManagerDetails.Message;
                     response.IsSuccess = false;
                     response.Message = "License Manager returned no valid data.";
                     return response;
@@ -186,8 +185,6 @@ namespace HASP4DetectionUtility
         /// </summary>
         public async Task<bool> CheckSentinelRunTimeIsOldVersion()
         {
-            bool isOldVersion = false;
-
             string scope = $@"<?xml version=""1.0"" encoding=""UTF-8"" ?>
                             <haspscope/>";
 
@@ -208,8 +205,7 @@ namespace HASP4DetectionUtility
                 // in the catch and count as not old.
                 if (new Version(installedRunTimeVersion) < new Version("9.15"))
                 {
-                    isOldVersion = true;
-                    return isOldVersion;
+                    return true;
                 }
             }
             catch (Exception)
@@ -217,7 +213,7 @@ namespace HASP4DetectionUtility
 
             }
 
-            return isOldVersion;
+            return false;
         }
         /// <summary>
         /// Returns the typename of the first hasp entry that IsSupportedDongle accepts. Returns an
@@ -236,11 +232,11 @@ namespace HASP4DetectionUtility
                 }
 
                 var doc = XDocument.Parse(response.Data);
-                var sentinelHlPro = doc.Descendants("hasp")
+                var supportedDongle = doc.Descendants("hasp")
                                  .FirstOrDefault(h => IsSupportedDongle(h.Element("typename")?.Value));
 
-                if (sentinelHlPro != null)
-                    dongleType = sentinelHlPro.Element("typename")?.Value ?? string.Empty;
+                if (supportedDongle != null)
+                    dongleType = supportedDongle.Element("typename")?.Value ?? string.Empty;
             }
             catch (Exception)
             {
@@ -252,13 +248,12 @@ namespace HASP4DetectionUtility
         {
             // True only when CheckAttachedDongle finds at least one supported key with a non-empty
             // haspid.
-            bool isConnected = false;
             string info = await CheckAttachedDongle();
             if (!string.IsNullOrEmpty(info))
             {
                 return true;
             }
-            return isConnected;
+            return false;
         }
 
         public static AdminApiResponse GetServerDongleDetails(string serverName)
@@ -278,9 +273,8 @@ namespace HASP4DetectionUtility
                                 <element name=""*"" />
                               </hasp>
                             </admin>";
-                AdminStatus result = AdminStatus.StatusOk;
                 AdminApi adminApi = new AdminApi(serverName, 1947, "ADMIN_PASSWORD_PLACEHOLDER");
-                result = adminApi.connect();
+                AdminStatus result = adminApi.connect();
 
                 result = adminApi.adminGet(scope, format, ref xmlResponse);
                 if (result == AdminStatus.StatusOk)

@@ -18,24 +18,24 @@ static async Task Main(string[] args)
             // This handler must be registered before any type from an embedded library assembly is
             // first needed. Otherwise that load fails before the handler can serve it.
             AppDomain.CurrentDomain.AssemblyResolve += ResolveEmbeddedAssembly;
-            HASP4Validation _validator = new HASP4Validation();
+            HASP4Validation validator = new HASP4Validation();
 
-            bool isOldRunTime = await _validator.CheckSentinelRunTimeIsOldVersion();
+            bool isOldRunTime = await validator.CheckSentinelRunTimeIsOldVersion();
 
             if (isOldRunTime)
             {
                 MessageBox.Show($"A dongle has not been found. Make sure that a dongle is connected and try again", projectTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            Response isServiceRunning = await _validator.CheckSentinelServiceIsRunning();
-            if (!isServiceRunning.IsSuccess)
+            Response serviceResponse = await validator.CheckSentinelServiceIsRunning();
+            if (!serviceResponse.IsSuccess)
             {
                 MessageBox.Show($"A dongle has not been found. Make sure that a dongle is connected and try again", projectTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
            else
             {
-                bool isKeyHasp4 = await _validator.CheckConnectedKeyIsHASP4();
+                bool isKeyHasp4 = await validator.CheckConnectedKeyIsHASP4();
            
                 if (isKeyHasp4)
                 {
@@ -43,12 +43,12 @@ static async Task Main(string[] args)
                 }
                 else
                 {
-                    bool isDongleConnected = await _validator.IsDongleConnected();
+                    bool isDongleConnected = await validator.IsDongleConnected();
                     if (isDongleConnected)
                     {
                         // GetDongleType queries the license manager again, so it can return an
                         // empty type if the key is removed between the two calls.
-                        string dongleType = await _validator.GetDongleType();
+                        string dongleType = await validator.GetDongleType();
                         MessageBox.Show($"A Dongle of type {dongleType} has been detected. \u00A0This type is approved for use.", projectTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     else
